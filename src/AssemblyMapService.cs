@@ -23,7 +23,8 @@ namespace JobManager.AssemblyMapWcf
 
             // A missing or empty setting converts to false, so the bridge runs against the real
             // printer unless the flag is set.
-            var isSimulated = Convert.ToBoolean(ConfigurationManager.AppSettings["IsEmbeddedSimulated"]);
+            var setting = ConfigurationManager.AppSettings["IsEmbeddedSimulated"];
+            var isSimulated = !string.IsNullOrWhiteSpace(setting) && Convert.ToBoolean(setting);
             this.printerBridge = new PrinterBridge(printerConnectionUId, isSimulated);
             this.printerBridge.AssemblyMapClosed += OnAssemblyMapClosed;
         }
